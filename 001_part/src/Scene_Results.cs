@@ -1,0 +1,134 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Race result screen. Lists finishers in arrival order with time, event points and prize, and
+/// highlights the player's horse.
+/// </summary>
+[Serializable]
+public class Scene_Results : MonoBehaviour
+{
+
+	public  GUISkin customSkin;
+
+	public  GUISkin customSkin2;
+
+	public  Texture2D textureBG;
+
+	private string msg;
+
+	private float playerTime;
+
+	private int timeSent;
+
+	public  GUISkin customSkin24;
+
+	public  GUISkin customSkin32;
+
+	public virtual void Awake()
+	{
+		playerTime = 0f;
+		timeSent = 0;
+		// Finishing a race arms the menu's one-off interstitial.
+		PlayerPrefs.SetInt("mostraads", 1);
+	}
+
+	public virtual void OnGUI()
+	{
+		if (GameData.Instance.isIpad3)
+		{
+			GUI.skin = customSkin32;
+		}
+		else
+		{
+			if (GameData.Instance.isRetina)
+			{
+				GUI.skin = customSkin24;
+			}
+			else
+			{
+				GUI.skin = customSkin;
+			}
+		}
+		if (!(textureBG == null))
+		{
+			GUI.DrawTexture(new Rect(0f, 0f, Convert.ToSingle(Screen.width), Convert.ToSingle(Screen.height)), textureBG);
+		}
+		float num = (Screen.width/10*9.8f);
+		float num2 = (Screen.height/10)*8;
+		GUI.BeginGroup(new Rect((((Screen.width/10))*0.5f), (((Screen.height/10))*0.1f), num, num2));
+		GUI.contentColor = Color.yellow;
+		float num3 = 0.3f;
+		Color backgroundColor = GUI.backgroundColor;
+		backgroundColor.a = num3;
+		GUI.backgroundColor = backgroundColor;
+		GUI.Box(new Rect(0f, 0f, num, num2), string.Empty);
+		GUI.Label(new Rect((num/10)*2, (num2/10)*0.1f, (num/10)*6, (num2/10)*0.8f), GameData.Instance.eventoSel.nome + " Results");
+		HorseData cHorse = null;
+		float num4 = 0.9f;
+		int num5;
+		GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), " Horse ");
+		GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Time ");
+		GUI.Label(new Rect((num/10)*5.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Score ");
+		GUI.Label(new Rect((num/10)*7.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Prize ");
+		for (int i = 0; i < GameData.Instance.eventoSel.ordemChegada.length; i++)
+		{
+			cHorse = (HorseData)(GameData.Instance.eventoSel.ordemChegada[i]);
+			if (cHorse.id == GameData.Instance.eventoSel.cavaloPlayer.id)
+			{
+				playerTime = cHorse.raceSeconds;
+				GUI.contentColor = new Color(0f, 1f, 0f, 1f);
+			}
+			else
+			{
+				GUI.contentColor = new Color(1f, 1f, 1f, 1f);
+			}
+			num5 = i + 1;
+			// Rows begin at 2 tenths of the group height, below the title and column headers, and
+			// each row is 0.8 tenths apart.
+			num4 = Convert.ToSingle(i)*0.8f + 2;
+			GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), string.Empty + num5 + ": " + cHorse.nome);
+			// The last finisher gets no time label.
+			if (i < GameData.Instance.eventoSel.ordemChegada.length - 1)
+			{
+				GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), secondsToTime(cHorse.raceSeconds));
+			}
+			GUI.Label(new Rect((num/10)*5.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), "+ " + cHorse.pontosEvento);
+			GUI.Label(new Rect((num/10)*7.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), cHorse.premio.ToString("0.00"));
+		}
+		GUI.EndGroup();
+		if (GUI.Button(new Rect((Screen.width/10*4.5f), (Screen.height/10*8.5f), (Screen.width/10*1.5f), (Screen.height/10*1.5f)), "OK"))
+		{
+			audio.Play();
+			Application.LoadLevel("Scene_Menu");
+		}
+	}
+
+	/// <summary>
+	/// Formats seconds as mm:ss:mmm, with 0 shown as "-". For example, 83.456 becomes "01:23:456".
+	/// Milliseconds come from truncating t*1000 and taking the remainder modulo 1000.
+	/// </summary>
+	public virtual string secondsToTime(float t)
+	{
+		string result;
+		if (t == 0)
+		{
+			result = "-";
+		}
+		else
+		{
+			int num = Convert.ToInt32(Mathf.Floor(t/60));
+			int num2 = Convert.ToInt32(Mathf.Floor(t - Convert.ToSingle(num)*60));
+			int num3 = (int)(t*1000);
+			num3 = num3%(1000);
+			result = num.ToString("00") + ":" + num2.ToString("00") + ":" + num3.ToString("000");
+		}
+		return result;
+	}
+
+	public Scene_Results()
+	{
+	}
+}
