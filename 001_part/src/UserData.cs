@@ -1,0 +1,5 @@
+[System.Serializable]
+public class UserData
+{
+	public PlayerData playerData = new PlayerData();
+}
