@@ -1,6 +1,7 @@
 // The console host: it plays the engine's part and no more. It builds what each scene would hold,
 // runs frames and turns the player's typed commands into presses. Not part of the game; see README.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -11,6 +12,7 @@ public static class Host
 	/// <summary>Loads the first scene, Scene_Entering, and runs its first frame.</summary>
 	public static void Start()
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.sceneBuilder = BuildScene;
 		Application.LoadLevel("Scene_Entering");
 		Frames(1);
@@ -61,6 +63,10 @@ public static class Host
 		StringBuilder screen = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
 		foreach (Tuple<string, string> d in Engine.drawn.Where(d => d.Item2.Length > 0))
 			screen.Append("  " + d.Item1 + ": " + d.Item2 + "\n");
+		// What the camera would show of the race: where the player's horse is and where it heads.
+		GameObject racer = GameObject.Find("horse_c");
+		if (racer != null)
+			screen.Append("  horse_c at " + racer.transform.position + " heading " + racer.transform.eulerAngles.y.ToString("0") + "\n");
 		return screen.ToString();
 	}
 
