@@ -2,6 +2,7 @@
 // Billing is reported supported, every asked product has a price from this file's own table, and a
 // purchase is refused as unpaid unless a test's own call has set the store to accept payment.
 // See README.
+#pragma warning disable CS0067 // events the game subscribes to that this stand-in never raises
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -139,6 +139,8 @@ public class Scene_Breed : MonoBehaviour
 			btnOkLabel = "Select";
 
 			SetGroup(4);
+			// Without own horses SetGroup(4) wraps to a market group without showing its first male.
+			GetDataFromHorse(1);
 		}
 		else if(aEstado == 2){
 			msgUp = string.Empty;
