@@ -21,11 +21,6 @@ namespace UnityEngine
 			IEnumerable<Object> all = Engine.objects.Cast<Object>().Concat(Engine.objects.SelectMany(go => go.components));
 			return all.Where(type.IsInstanceOfType).ToArray();
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public class GameObject : Object
@@ -181,7 +176,6 @@ namespace UnityEngine
 	public class Animation : Component, IEnumerable
 	{
 		public List<AnimationState> states = new List<AnimationState>();
-		public string playing;
 
 		public void AddClip(string clipName)
 		{
@@ -190,13 +184,11 @@ namespace UnityEngine
 
 		public bool Play(string clipName)
 		{
-			playing = clipName;
 			return true;
 		}
 
 		public void CrossFade(string clipName)
 		{
-			playing = clipName;
 		}
 
 		public IEnumerator GetEnumerator()
