@@ -117,7 +117,9 @@ public class JobTests
 	public void Breeding_MakesANamedFoalThePlayerOwns()
 	{
 		Play.Menu();
-		Play.Do("Stable", "Breeding", "btnsetaR", "Select", "btnsetaR", "Select", "Next");
+		Play.Do("Stable", "Breeding", "btnsetaR", "Select");
+		Assert.True(Play.Shows("Select the Male") && Play.Shows("Male"));
+		Play.Do("btnsetaR", "Select", "Next");
 		Assert.True(Play.Shows("Invalid name.Tap the name field to edit"));
 		Play.Do("type Pingo", "Next", "Confirm");
 		Assert.Equal("Scene_Stable", Play.Scene);
