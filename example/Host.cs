@@ -87,7 +87,7 @@ public static class Host
 		if (scene == "Scene_Training" || scene.StartsWith("Scene_pista"))
 			BuildTrack();
 		int x = 0;
-		foreach (MonoBehaviour mb in Engine.objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+		foreach (MonoBehaviour mb in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
 		{
 			foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(mb) == null))
 			{
