@@ -61,13 +61,20 @@ public static class Host
 	public static string Screen()
 	{
 		StringBuilder screen = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
-		foreach (Tuple<string, string> d in Engine.drawn.Where(d => d.Item2.Length > 0))
-			screen.Append("  " + d.Item1 + ": " + d.Item2 + "\n");
+		foreach (Tuple<string, string, Color> d in Engine.drawn.Where(d => d.Item2.Length > 0))
+			screen.Append("  " + d.Item1 + (d.Item3.Equals(Color.white) ? "" : " (" + ColourName(d.Item3) + ")") + ": " + d.Item2 + "\n");
 		// What the camera would show of the race: where the player's horse is and where it heads.
 		GameObject racer = GameObject.Find("horse_c");
 		if (racer != null)
 			screen.Append("  horse_c at " + racer.transform.position + " heading " + racer.transform.eulerAngles.y.ToString("0") + "\n");
 		return screen.ToString();
+	}
+
+	/// <summary>The engine's name of a colour the scripts use, else its RGBA values.</summary>
+	private static string ColourName(Color c)
+	{
+		return c.Equals(Color.green) ? "green" : c.Equals(Color.yellow) ? "yellow" : c.Equals(Color.black) ? "black"
+			: "RGBA(" + c.r + ", " + c.g + ", " + c.b + ", " + c.a + ")";
 	}
 
 	/// <summary>

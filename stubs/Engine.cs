@@ -15,8 +15,8 @@ namespace UnityEngine
 		/// <summary>Makes the objects of the named scene (the host sets it).</summary>
 		public static Action<string> sceneBuilder;
 		public static List<GameObject> objects = new List<GameObject>();
-		/// <summary>The GUI calls of the last frame: kind and text (#n for a text repeated in it).</summary>
-		public static List<Tuple<string, string>> drawn = new List<Tuple<string, string>>();
+		/// <summary>The GUI calls of the last frame: kind, text (#n for a text repeated in it) and content colour.</summary>
+		public static List<Tuple<string, string, Color>> drawn = new List<Tuple<string, string, Color>>();
 		public static List<string> log = new List<string>();
 		public static List<KeyValuePair<float, Action>> invokes = new List<KeyValuePair<float, Action>>();
 		public static string pendingLevel;

@@ -157,7 +157,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Immediate-mode GUI. Each call is recorded in the frame's drawn list as kind and text; the host
+	/// Immediate-mode GUI. Each call is recorded in the frame's drawn list as kind, text and content colour; the host
 	/// presses, holds or types into a control by its text (see Engine).
 	/// </summary>
 	public static class GUI
@@ -207,7 +207,7 @@ namespace UnityEngine
 				if (n > 0)
 					key += "#" + (n + 1);
 			}
-			Engine.drawn.Add(Tuple.Create(kind, key));
+			Engine.drawn.Add(Tuple.Create(kind, key, contentColor));
 			if (kind != "Button" && kind != "RepeatButton")
 				return false;
 			if (Engine.held != null && Engine.held == key)

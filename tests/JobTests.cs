@@ -134,15 +134,20 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Ranking_ListsEveryHorseHighestPointsFirst()
+	public void Ranking_ListsEveryHorseHighestPointsFirst_ThePlayersInGreen()
 	{
 		Play.Menu();
+		HorseData horse = Play.BuyHorse();
 		Play.Do("Horse Ranking");
 		string[] labels = Engine.drawn.Where(d => d.Item1 == "Label").Select(d => d.Item2.Split('#')[0]).ToArray();
 		int[] pontos = Enumerable.Range(0, 30).Select(i => int.Parse(labels[2 + 2 * i])).ToArray();
 		Assert.StartsWith("1 ", labels[1]);
 		Assert.Equal(pontos.OrderByDescending(p => p), pontos);
 		Assert.Equal(GameData.Instance.GetCavalos().Cast<HorseData>().Max(h => h.pontos), pontos[0]);
+		string[] green = Engine.drawn.Where(d => d.Item3.Equals(Color.green)).Select(d => d.Item2.Split('#')[0]).ToArray();
+		Assert.Equal(2, green.Length);
+		Assert.EndsWith(" " + horse.nome, green[0]);
+		Assert.Equal(horse.pontos.ToString(), green[1]);
 	}
 
 	[Fact]
