@@ -34,6 +34,13 @@ public static class Play
 		return (HorseData)Player.GetHorses()[0];
 	}
 
+	/// <summary>From the menu: a store that takes payment sells the upgrade pack (the full edition).</summary>
+	public static void Upgrade()
+	{
+		GoogleIAB.SetAcceptsPaymentForTests(true);
+		Do("Get Coins", "Upgrade Pack $1.99", "Back");
+	}
+
 	public static void Do(params string[] commands)
 	{
 		foreach (string command in commands)

@@ -162,11 +162,12 @@ public class RuleTests
 		Play.Player.ByHorse(((HorseData)GameData.Instance.cavalosG1[1]).id, 0);
 		Play.Do("Cancel", "Buy Horse", "Buy");
 		Assert.True(Play.Shows("Full version required to buying another horse."));
-		PlayerPrefs.SetInt(GameData.HORSEPACK, 1);
+		Play.Do("Cancel");
+		Play.Upgrade();
 		Play.Player.cash = 9999;
 		for (int i = 2; i < 5; i++)
 			Play.Player.ByHorse(((HorseData)GameData.Instance.cavalosG1[i]).id, 0);
-		Play.Do("Cancel", "Buy Horse", "Buy");
+		Play.Do("Buy Horse", "Buy");
 		Assert.True(Play.Shows("The limit is 5 horses"));
 		Assert.Equal(5, Play.Player.GetNumHorses());
 	}
@@ -199,7 +200,7 @@ public class RuleTests
 	{
 		Play.Menu();
 		Play.BuyHorse();
-		PlayerPrefs.SetInt(GameData.HORSEPACK, 1);
+		Play.Upgrade();
 		Play.Player.cash = 10;
 		Play.Do("Racing Event", "btnsetaR", "Enter");
 		Assert.True(Play.Shows("02 Spring Racing") && Play.Shows("You need more money."));
@@ -231,7 +232,7 @@ public class RuleTests
 	{
 		Play.Menu();
 		Play.BuyHorse();
-		PlayerPrefs.SetInt(GameData.HORSEPACK, 1);
+		Play.Upgrade();
 		float cash = Play.Player.cash;
 		Play.Do("Racing Event", "btnsetaR", "Enter", "Select", "wait 90");
 		Transform t = GameObject.Find("horse_c").transform;
