@@ -148,6 +148,11 @@ public class JobTests
 		Assert.Equal(2, green.Length);
 		Assert.EndsWith(" " + horse.nome, green[0]);
 		Assert.Equal(horse.pontos.ToString(), green[1]);
+		// A finger dragged up (touch y grows upward) moves the list up with it.
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(0, 40) } };
+		Play.Do("wait 1");
+		Input.touches = new Touch[0];
+		Assert.Equal(40f, ((Scene_Ranking)Object.FindObjectsOfType(typeof(Scene_Ranking))[0]).scrollVec.y);
 	}
 
 	[Fact]

@@ -111,9 +111,9 @@ public class Scene_Ranking : MonoBehaviour
 			Touch cptouch = Input.touches[j];
 			if (cptouch.phase == TouchPhase.Moved)
 			{
-				// A touch drag scrolls the list directly. Subtracting the drag makes an upward
-				// finger movement scroll down, and the offset is clamped to the range 0 to num.
-				scrollVec.y = scrollVec.y - cptouch.deltaPosition.y;
+				// A touch drag scrolls the list directly. Touch y grows upward, so adding the drag
+				// makes the list follow the finger, and the offset is clamped to the range 0 to num.
+				scrollVec.y = scrollVec.y + cptouch.deltaPosition.y;
 				if (scrollVec.y < 0)
 				{
 					scrollVec.y = 0;

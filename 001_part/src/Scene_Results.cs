@@ -90,8 +90,8 @@ public class Scene_Results : MonoBehaviour
 			// each row is 0.8 tenths apart.
 			num4 = Convert.ToSingle(i)*0.8f + 2;
 			GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), string.Empty + num5 + ": " + cHorse.nome);
-			// The last finisher gets no time label.
-			if (i < GameData.Instance.eventoSel.ordemChegada.length - 1)
+			// Every finisher gets a time label; one that arrived with no time shows "-".
+			if (i < GameData.Instance.eventoSel.ordemChegada.length)
 			{
 				GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), secondsToTime(cHorse.raceSeconds));
 			}

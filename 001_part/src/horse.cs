@@ -392,6 +392,9 @@ public class horse : MonoBehaviour
         }
         else
         {
+            // Without a player horse (see Start) there is no race to show after the countdown.
+            if (!iniciado)
+                return;
             if (!(speed > 30f)
                 &&
                 !(mostrouGo != 0))
@@ -421,31 +424,23 @@ public class horse : MonoBehaviour
                     GUI.RepeatButton(rectRight, btnTexture4, elementtransp);
                 }
                 // With multitouch, each touch is tested separately so push and turn can be held
-                // together. Both the raw position and the y-flipped one are tested, because
-                // touches use a bottom-left origin while GUI rects use top-left.
+                // together. Only the y-flipped position is tested, because touches use a
+                // bottom-left origin while GUI rects use top-left.
                 Touch[] _arg2 = Input.touches;
                 int _len7 = _arg2.Length;
                 for (int _num1V = 0; _num1V < _len7; _num1V++)
                 {
                     touch = _arg2[_num1V];
                     Vector2 v = new Vector2(touch.position.x, Screen.height - touch.position.y);
-                    if (rectPushUp.Contains(touch.position)
-                        ||
-                        rectPushUp.Contains(v))
+                    if (rectPushUp.Contains(v))
                         push += 25f * Time.deltaTime;
-                    if (rectPushDown.Contains(touch.position)
-                        ||
-                        rectPushDown.Contains(v))
+                    if (rectPushDown.Contains(v))
                         push -= 25f * Time.deltaTime;
                     if (usaACC == 0)
                     {
-                        if (rectLeft.Contains(touch.position)
-                            ||
-                            rectLeft.Contains(v))
+                        if (rectLeft.Contains(v))
                             TurnLeft();
-                        if (rectRight.Contains(touch.position)
-                            ||
-                            rectRight.Contains(v))
+                        if (rectRight.Contains(v))
                             TurnRight();
                     }
                 }
