@@ -91,10 +91,7 @@ public class Scene_Results : MonoBehaviour
 			num4 = Convert.ToSingle(i)*0.8f + 2;
 			GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), string.Empty + num5 + ": " + cHorse.nome);
 			// Every finisher gets a time label; one that arrived with no time shows "-".
-			if (i < GameData.Instance.eventoSel.ordemChegada.length)
-			{
-				GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), secondsToTime(cHorse.raceSeconds));
-			}
+			GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), secondsToTime(cHorse.raceSeconds));
 			GUI.Label(new Rect((num/10)*5.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), "+ " + cHorse.pontosEvento);
 			GUI.Label(new Rect((num/10)*7.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), cHorse.premio.ToString("0.00"));
 		}
