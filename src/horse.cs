@@ -115,10 +115,9 @@ public class horse : MonoBehaviour
         }
         if (GameData.Instance.eventoSel.cavaloPlayer == null)
         {
-            int _num0 = 2000;
-            Vector3 _v = transform.position;
-            _v.y = _num0;
-            transform.position = _v;
+            Vector3 pos = transform.position;
+            pos.y = 2000;
+            transform.position = pos;
         }
         else
         {
@@ -130,8 +129,7 @@ public class horse : MonoBehaviour
                 GameUtil.SetTextureToHorse2(transform, cavalo);
             if (transform.FindChild("Cylinder_001").renderer.materials.Length > 1)
             {
-                int _num1 = GameData.Instance.userData.playerData.uniforme;
-                t = (Texture2D)Resources.Load("Textures/Jokeys/jk0" + _num1, typeof(Texture2D));
+                t = (Texture2D)Resources.Load("Textures/Jokeys/jk0" + GameData.Instance.userData.playerData.uniforme, typeof(Texture2D));
                 transform.FindChild("Cylinder_001").renderer.materials[1].mainTexture = t;
             }
             // Base stats are scaled by the horse's own and upgrade percentages and then jittered
@@ -139,12 +137,12 @@ public class horse : MonoBehaviour
             vital = GameUtil.GetValorFromPercent(vital, 100f + cavalo.vitalidade + cavalo.vitalidadePlus);
             resistencia = GameUtil.GetValorFromPercent(resistencia, 100f + cavalo.resistencia + cavalo.resistenciaPlus);
             pushMax = GameUtil.GetValorFromPercent(pushMax, 100f + cavalo.push + cavalo.pushPlus);
-            float _numr = UnityEngine.Random.Range(-7f, 5f);
-            vital = vital + GameUtil.GetValorFromPercent(vital, _numr);
-            _numr = UnityEngine.Random.Range(-7f, 5f);
-            resistencia = resistencia + GameUtil.GetValorFromPercent(resistencia, _numr);
-            _numr = UnityEngine.Random.Range(-7f, 5f);
-            pushMax = pushMax + GameUtil.GetValorFromPercent(pushMax, _numr);
+            float variacao = UnityEngine.Random.Range(-7f, 5f);
+            vital = vital + GameUtil.GetValorFromPercent(vital, variacao);
+            variacao = UnityEngine.Random.Range(-7f, 5f);
+            resistencia = resistencia + GameUtil.GetValorFromPercent(resistencia, variacao);
+            variacao = UnityEngine.Random.Range(-7f, 5f);
+            pushMax = pushMax + GameUtil.GetValorFromPercent(pushMax, variacao);
             // Lap state is reset here. BestSeconds starts at 999 so any real lap time is lower.
             colliderNextId = 2;
             colliderLeft = 2;
@@ -276,16 +274,16 @@ public class horse : MonoBehaviour
                 if (!(vdt >= 0f))
                     vdt = 0f;
             }
-            float _num0 = 0f;
-            float _num1 = 0f;
+            float variacao = 0f;
+            float fator = 0f;
             // When push is at or above resistencia, stamina drains faster the lower vital is, and
             // push itself sinks by 1 per second. With push 80, resistencia 70 and vital 0.8, the
             // drain is 10 * 0.2 * 0.002 = 0.004 stamina per second.
             if (!(push < resistencia))
             {
-                _num1 = 1f - vital;
-                _num0 = (push - resistencia) * _num1 * 0.002f;
-                staminaCorrent = staminaCorrent - _num0 * Time.deltaTime;
+                fator = 1f - vital;
+                variacao = (push - resistencia) * fator * 0.002f;
+                staminaCorrent = staminaCorrent - variacao * Time.deltaTime;
                 push = push - 1f * Time.deltaTime;
             }
             // Below resistencia, stamina recovers in proportion to vital. With push 50,
@@ -293,9 +291,9 @@ public class horse : MonoBehaviour
             // exactly resistencia neither branch changes stamina.
             if (!(push >= resistencia))
             {
-                _num1 = vital;
-                _num0 = (resistencia - push) * _num1 * 0.002f;
-                staminaCorrent = staminaCorrent + _num0 * Time.deltaTime;
+                fator = vital;
+                variacao = (resistencia - push) * fator * 0.002f;
+                staminaCorrent = staminaCorrent + variacao * Time.deltaTime;
             }
             // Clamps run after movement and the stamina update, so a value outside range is used
             // for at most one frame. Steering stays in -50..50, push in 0..pushMax and stamina in
@@ -354,8 +352,6 @@ public class horse : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        bool _boolTemp = true;
-        horse _horse = this;
         if (GameData.Instance.isIpad3)
             GUI.skin = customSkin32;
         else
@@ -365,7 +361,6 @@ public class horse : MonoBehaviour
             else
                 GUI.skin = customSkin;
         }
-        Touch touch;
         if (GameData.Instance.eventoSel.estado == 0)
         {
             if (contagem == 3)
@@ -426,11 +421,8 @@ public class horse : MonoBehaviour
                 // With multitouch, each touch is tested separately so push and turn can be held
                 // together. Only the y-flipped position is tested, because touches use a
                 // bottom-left origin while GUI rects use top-left.
-                Touch[] _arg2 = Input.touches;
-                int _len7 = _arg2.Length;
-                for (int _num1V = 0; _num1V < _len7; _num1V++)
+                foreach (Touch touch in Input.touches)
                 {
-                    touch = _arg2[_num1V];
                     Vector2 v = new Vector2(touch.position.x, Screen.height - touch.position.y);
                     if (rectPushUp.Contains(v))
                         push += 25f * Time.deltaTime;
@@ -445,69 +437,66 @@ public class horse : MonoBehaviour
                     }
                 }
             }
-            float _num2 = Screen.width / 10 * 3.7f;
-            float _num3 = Screen.height / 10 * 0.6f;
-            float _num4 = 0f;
-            GUI.BeginGroup(new Rect(Screen.width / 10 * 6.2f, Screen.height / 10 * 0.1f, _num2, _num3));
-            GUI.Box(new Rect(0f, 0f, _num2 / 10 * 10, _num3), string.Empty);
-            GUI.Label(new Rect(0f, 0f, _num2 / 10 * 3.5f, _num3), "Stamina");
-            _num4 = _num2 / 10 * 7f;
-            GUI.Box(new Rect(_num2 / 10 * 3f, 0f, _num4, _num3), string.Empty);
+            float larguraPainel = Screen.width / 10 * 3.7f;
+            float alturaPainel = Screen.height / 10 * 0.6f;
+            GUI.BeginGroup(new Rect(Screen.width / 10 * 6.2f, Screen.height / 10 * 0.1f, larguraPainel, alturaPainel));
+            GUI.Box(new Rect(0f, 0f, larguraPainel / 10 * 10, alturaPainel), string.Empty);
+            GUI.Label(new Rect(0f, 0f, larguraPainel / 10 * 3.5f, alturaPainel), "Stamina");
+            float larguraBarra = larguraPainel / 10 * 7f;
+            GUI.Box(new Rect(larguraPainel / 10 * 3f, 0f, larguraBarra, alturaPainel), string.Empty);
             // The stamina bar fills in proportion to staminaCorrent / staminaMax, so at the floor
             // of 0.2 it still shows a fifth.
-            GUI.Box(new Rect(_num2 / 10 * 3f, 0f, staminaCorrent / staminaMax * _num4, _num3), string.Empty, estiloBarra1);
+            GUI.Box(new Rect(larguraPainel / 10 * 3f, 0f, staminaCorrent / staminaMax * larguraBarra, alturaPainel), string.Empty, estiloBarra1);
             GUI.EndGroup();
-            GUI.BeginGroup(new Rect(Screen.width / 10 * 6.2f, Screen.height / 10 * 0.8f, _num2, _num3));
-            GUI.Box(new Rect(0f, 0f, _num2 / 10 * 10, _num3), string.Empty);
-            GUI.Label(new Rect(0f, 0f, _num2 / 10 * 3.2f, _num3), "Speed:");
-            _num4 = _num2 / 10 * 7f;
-            GUI.Box(new Rect(_num2 / 10 * 3f, 0f, _num4, _num3), string.Empty);
+            GUI.BeginGroup(new Rect(Screen.width / 10 * 6.2f, Screen.height / 10 * 0.8f, larguraPainel, alturaPainel));
+            GUI.Box(new Rect(0f, 0f, larguraPainel / 10 * 10, alturaPainel), string.Empty);
+            GUI.Label(new Rect(0f, 0f, larguraPainel / 10 * 3.2f, alturaPainel), "Speed:");
+            larguraBarra = larguraPainel / 10 * 7f;
+            GUI.Box(new Rect(larguraPainel / 10 * 3f, 0f, larguraBarra, alturaPainel), string.Empty);
             // The speed bar is full at 150. Speeds up to about 152 can slightly overfill it.
-            GUI.Box(new Rect(_num2 / 10 * 3f, 0f, speed / 150f * _num4, _num3), string.Empty, estiloBarra1);
+            GUI.Box(new Rect(larguraPainel / 10 * 3f, 0f, speed / 150f * larguraBarra, alturaPainel), string.Empty, estiloBarra1);
             GUI.EndGroup();
-            float _numV1;
-            HorseData _cavaloData;
-            int _cont5;
-            int _num6;
+            float linhaY;
+            HorseData cavaloData;
+            int colocacao;
+            int i;
             // Once anyone has finished, the arrival order replaces the lap standings.
             if (GameData.Instance.eventoSel.ordemChegada.length > 0)
             {
                 GUI.Box(new Rect(Screen.width / 10 * 0, Screen.height / 10 * 0.1f, Screen.width / 10 * 2.3f, Screen.height / 10 * 0.7f), "Final");
                 GUI.BeginGroup(new Rect(Screen.width / 10 * 0, Screen.height / 10 * 0.1f, Screen.width / 10 * 2.3f, Screen.height / 10 * 6.3f));
                 GUI.contentColor = Color.yellow;
-                float _num8 = 0.3f;
-                Color _c0 = GUI.backgroundColor;
-                _c0.a = _num8;
-                GUI.backgroundColor = _c0;
+                Color fundoLista = GUI.backgroundColor;
+                fundoLista.a = 0.3f;
+                GUI.backgroundColor = fundoLista;
                 GUI.Box(new Rect(0f, 0f, Screen.width / 10 * 2.5f, Screen.height / 10 * 5.3f), string.Empty);
-                for (_num6 = 0; _num6 < GameData.Instance.eventoSel.ordemChegada.length; _num6++)
+                for (i = 0; i < GameData.Instance.eventoSel.ordemChegada.length; i++)
                 {
-                    _cavaloData = GameData.Instance.eventoSel.ordemChegada[_num6] as HorseData;
-                    if (_cavaloData.id == GameData.Instance.eventoSel.cavaloPlayer.id)
+                    cavaloData = GameData.Instance.eventoSel.ordemChegada[i] as HorseData;
+                    if (cavaloData.id == GameData.Instance.eventoSel.cavaloPlayer.id)
                         GUI.contentColor = Color.green;
                     else
                         GUI.contentColor = Color.white;
-                    _cont5 = _num6 + 1;
+                    colocacao = i + 1;
                     // Rows start 0.7 tenths of screen height down and step by 0.6 tenths, so the
                     // first rank sits just under the header box.
-                    _numV1 = _num6 * 0.6f + 0.7f;
-                    GUI.Label(new Rect(Screen.width / 10 * 0, Screen.height / 10 * _numV1, Screen.width / 10 * 4, Screen.height / 10 * 0.6f), string.Empty + _cont5 + ": " + _cavaloData.nome);
+                    linhaY = i * 0.6f + 0.7f;
+                    GUI.Label(new Rect(Screen.width / 10 * 0, Screen.height / 10 * linhaY, Screen.width / 10 * 4, Screen.height / 10 * 0.6f), string.Empty + colocacao + ": " + cavaloData.nome);
                 }
                 GUI.EndGroup();
                 if (GameData.Instance.eventoSel.estado == 3)
                 {
-                    float _num9 = 0.9f;
-                    Color _c1 = GUI.backgroundColor;
-                    _c1.a = _num9;
-                    GUI.backgroundColor = _c1;
+                    Color fundoBotao = GUI.backgroundColor;
+                    fundoBotao.a = 0.9f;
+                    GUI.backgroundColor = fundoBotao;
                     if (GameData.Instance.eventoSel.tipo == 0)
                     {
                         // Only a single-race event (tipo 0) whose player finished offers the
                         // upgrade and the Menu button. Otherwise Leave goes back to the menu with
                         // no charge.
-                        if (fim == _boolTemp)
+                        if (fim)
                         {
-                            _horse.DistribiuAtt();
+                            DistribiuAtt();
                             if (GUI.Button(new Rect(Screen.width / 10 * 3.5f, Screen.height - 50, Screen.width / 10 * 3f, 40), "Menu"))
                                 Application.LoadLevel("Scene_Results");
                         }
@@ -529,30 +518,28 @@ public class horse : MonoBehaviour
                 GUI.Box(new Rect(Screen.width / 10 * 0, Screen.height / 10 * 0.1f, Screen.width / 10 * 2.4f, Screen.height / 10 * 0.7f), "Lap :" + GameData.Instance.eventoSel.voltaCorrente + "/" + GameData.Instance.eventoSel.voltas);
                 GUI.BeginGroup(new Rect(Screen.width / 10 * 0, Screen.height / 10 * 0.1f, Screen.width / 10 * 2.4f, Screen.height / 10 * 6.2f));
                 GUI.contentColor = Color.yellow;
-                float _num10 = 0.3f;
-                Color _c2 = GUI.backgroundColor;
-                _c2.a = _num10;
-                GUI.backgroundColor = _c2;
+                Color fundoLista = GUI.backgroundColor;
+                fundoLista.a = 0.3f;
+                GUI.backgroundColor = fundoLista;
                 GUI.Box(new Rect(0f, 0f, Screen.width / 10 * 2.4f, Screen.height / 10 * 5.2f), string.Empty);
-                for (_num6 = 0; _num6 < GameData.Instance.eventoSel.ordemVolta.length; _num6++)
+                for (i = 0; i < GameData.Instance.eventoSel.ordemVolta.length; i++)
                 {
-                    _cavaloData = GameData.Instance.eventoSel.ordemVolta[_num6] as HorseData;
-                    if (_cavaloData.id == GameData.Instance.eventoSel.cavaloPlayer.id)
+                    cavaloData = GameData.Instance.eventoSel.ordemVolta[i] as HorseData;
+                    if (cavaloData.id == GameData.Instance.eventoSel.cavaloPlayer.id)
                         GUI.contentColor = Color.green;
                     else
                         GUI.contentColor = Color.white;
-                    _cont5 = _num6 + 1;
-                    _numV1 = _num6 * 0.6f + 0.7f;
-                    GUI.Label(new Rect(Screen.width / 10 * 0, Screen.height / 10 * _numV1, Screen.width / 10 * 4, Screen.height / 10 * 0.6f), string.Empty + _cont5 + ": " + _cavaloData.nome);
+                    colocacao = i + 1;
+                    linhaY = i * 0.6f + 0.7f;
+                    GUI.Label(new Rect(Screen.width / 10 * 0, Screen.height / 10 * linhaY, Screen.width / 10 * 4, Screen.height / 10 * 0.6f), string.Empty + colocacao + ": " + cavaloData.nome);
                 }
                 GUI.EndGroup();
             }
             if (GameData.Instance.eventoSel.estado != 3)
             {
-                float _num11 = 0.9f;
-                Color _c3 = GUI.backgroundColor;
-                _c3.a = _num11;
-                GUI.backgroundColor = _c3;
+                Color fundoBotao = GUI.backgroundColor;
+                fundoBotao.a = 0.9f;
+                GUI.backgroundColor = fundoBotao;
                 // Leaving before estado 3 deducts the event cost from cash and saves before
                 // changing scene.
                 if (GUI.Button(new Rect(Screen.width / 10 * 2.4f, Screen.height / 10 * 0.1f, Screen.width / 10 * 1.5f, Screen.height / 10 * 0.8f), "Leave"))
@@ -584,10 +571,10 @@ public class horse : MonoBehaviour
             // lap it shows the summed lap times.
             if (cavalo.currentLap <= GameData.Instance.eventoSel.voltas)
             {
-                float _num12 = Time.time - timeInicio;
+                float tempo = Time.time - timeInicio;
                 GUI.BeginGroup(new Rect(Screen.width / 10 * 4.1f, Screen.height / 10 * 0.1f, Screen.width / 10 * 2.8f, Screen.height / 10 * 0.6f));
                 GUI.contentColor = Color.black;
-                GUI.Label(new Rect(0f, 0f, Screen.width / 10 * 2.8f, Screen.height / 10 * 0.6f), GameUtil.secondsToTime(_num12));
+                GUI.Label(new Rect(0f, 0f, Screen.width / 10 * 2.8f, Screen.height / 10 * 0.6f), GameUtil.secondsToTime(tempo));
                 GUI.EndGroup();
             }
             else
@@ -738,10 +725,10 @@ public class horse : MonoBehaviour
     /// </summary>
     public virtual void SetShader()
     {
-        int _num0 = 1;
+        int useShader = 1;
         if (PlayerPrefs.HasKey("usashader"))
-            _num0 = PlayerPrefs.GetInt("usashader");
-        if (_num0 == 0)
+            useShader = PlayerPrefs.GetInt("usashader");
+        if (useShader == 0)
             transform.FindChild("Cylinder_001").renderer.material.shader = Shader.Find("Self-Illumin/Diffuse");
         if (transform.FindChild("Cylinder_001").renderer.materials.Length > 1)
             transform.FindChild("Cylinder_001").renderer.materials[1].shader = Shader.Find("Self-Illumin/Diffuse");
