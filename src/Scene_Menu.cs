@@ -53,14 +53,14 @@ public class Scene_Menu : MonoBehaviour
 		ChartboostAndroid.cacheMoreApps();
 		if (!GameData.Instance.isFull)
 		{
-			int max = 0;
+			int mostraAds = 0;
 			// "mostraads" is set to 1 by the results screen and cleared to 0 once an interstitial
 			// is shown, so at most one ad follows each finished race.
 			if (PlayerPrefs.HasKey("mostraads"))
 			{
-				max = PlayerPrefs.GetInt("mostraads");
+				mostraAds = PlayerPrefs.GetInt("mostraads");
 			}
-			if (max == 1)
+			if (mostraAds == 1)
 			{
 				ChartboostAndroid.cacheInterstitial("horsesfree");
 				// The delay gives the cache request time to complete before ShowInterstitalInvoked
@@ -86,7 +86,6 @@ public class Scene_Menu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		if (GameData.Instance.isIpad3)
 		{
 			GUI.skin = customSkin32;
@@ -102,7 +101,7 @@ public class Scene_Menu : MonoBehaviour
 				GUI.skin = customSkin;
 			}
 		}
-		GUI.DrawTexture(new Rect(0f, 0f, Convert.ToSingle(Screen.width), Convert.ToSingle(Screen.height)), someTexture);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), someTexture);
 		// While the purchase overlay hides the menu, lerGrana is armed so that cash is reloaded
 		// exactly once when the menu returns.
 		if (!IABControl.showMenu)
@@ -111,7 +110,7 @@ public class Scene_Menu : MonoBehaviour
 		}
 		else
 		{
-			if (lerGrana == flag)
+			if (lerGrana)
 			{
 				lerGrana = false;
 				if (PlayerPrefs.HasKey("cash"))
@@ -121,11 +120,11 @@ public class Scene_Menu : MonoBehaviour
 					GameData.GetInstance().userData.playerData.cash = PlayerPrefs.GetFloat("cash");
 				}
 			}
-			if (GUI.Button(new Rect((Convert.ToSingle(Screen.width) * 0.1f), (Convert.ToSingle(Screen.height) * 0.01f), (Convert.ToSingle(Screen.width) * 0.09f), (Convert.ToSingle(Screen.height) * 0.09f)), "Quit"))
+			if (GUI.Button(new Rect((Screen.width * 0.1f), (Screen.height * 0.01f), (Screen.width * 0.09f), (Screen.height * 0.09f)), "Quit"))
 			{
 				Application.Quit();
 			}
-			if (GUI.Button(new Rect((Convert.ToSingle(Screen.width) * 0.2f), (Convert.ToSingle(Screen.height) * 0.01f), (Convert.ToSingle(Screen.width) * 0.14f), (Convert.ToSingle(Screen.height) * 0.09f)), "More Apps"))
+			if (GUI.Button(new Rect((Screen.width * 0.2f), (Screen.height * 0.01f), (Screen.width * 0.14f), (Screen.height * 0.09f)), "More Apps"))
 			{
 				if (ChartboostAndroid.hasCachedMoreApps())
 				{
@@ -135,19 +134,19 @@ public class Scene_Menu : MonoBehaviour
 			}
 			// The isFull check comes first, so the ad button is neither drawn nor clickable in the
 			// full edition.
-			if ((!GameData.Instance.isFull && GUI.Button(new Rect((Convert.ToSingle(Screen.width) * 0.35f), (Convert.ToSingle(Screen.height) * 0.01f), (Convert.ToSingle(Screen.width) * 0.16f), (Convert.ToSingle(Screen.height) * 0.09f)), "3rd party apps")))
+			if ((!GameData.Instance.isFull && GUI.Button(new Rect((Screen.width * 0.35f), (Screen.height * 0.01f), (Screen.width * 0.16f), (Screen.height * 0.09f)), "3rd party apps")))
 			{
 				if (!ChartboostAndroid.hasCachedInterstitial("horsesfree"))
 				{
 					ChartboostAndroid.cacheInterstitial("horsesfree");
 				}
-				Invoke("ShowInterstitalInvoked", (1));
+				Invoke("ShowInterstitalInvoked", 1);
 			}
 			// Screen.width/10 is integer division, so the group origin snaps to tenths. At 800 px
-			// wide, num is 80 * 5.2 = 416.
-			float num = (Screen.width/10)*5.2f;
-			float num2 = (Screen.height/10)*2.4f;
-			GUI.BeginGroup(new Rect((num), (num2), (Screen.width/10*4), (Screen.height/10*8)));
+			// wide, grupoX is 80 * 5.2 = 416.
+			float grupoX = (Screen.width/10)*5.2f;
+			float grupoY = (Screen.height/10)*2.4f;
+			GUI.BeginGroup(new Rect((grupoX), (grupoY), (Screen.width/10*4), (Screen.height/10*8)));
 			if (GUI.Button(new Rect((Screen.width/10*0), (Screen.height/10*0), (Screen.width/10*4), (Screen.height/10*1)), "Stable "))
 			{
 				audio.Play();

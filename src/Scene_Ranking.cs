@@ -39,14 +39,12 @@ public class Scene_Ranking : MonoBehaviour
 			c = (HorseData)(GameData.Instance.cavalosG3[i]);
 			arCavalos.Push(c);
 		}
-		i = 0;
-		for (; i < GameData.Instance.cavalosG2.length; i++)
+		for (i = 0; i < GameData.Instance.cavalosG2.length; i++)
 		{
 			c = (HorseData)(GameData.Instance.cavalosG2[i]);
 			arCavalos.Push(c);
 		}
-		i = 0;
-		for (; i < GameData.Instance.cavalosG1.length; i++)
+		for (i = 0; i < GameData.Instance.cavalosG1.length; i++)
 		{
 			c = (HorseData)(GameData.Instance.cavalosG1[i]);
 			arCavalos.Push(c);
@@ -74,53 +72,52 @@ public class Scene_Ranking : MonoBehaviour
 				GUI.skin = customSkin;
 			}
 		}
-		if (!(textureBG == null))
+		if (textureBG != null)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, Convert.ToSingle(Screen.width), Convert.ToSingle(Screen.height)), textureBG);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), textureBG);
 		}
 		GUI.Label((new Rect(((Screen.width/10)*4f), ((Screen.height/10)*0.1f), ((Screen.width/10)*2), (0.9f)*((Screen.height/10)))), "Rank");
 		Rect position = new Rect(((Screen.width/10)*0.1f), ((Screen.height/10)*1.1f), ((Screen.width/10)*9f), ((Screen.height/10)*7));
 		// Each row is 0.7 of a tenth of the screen height. With 30 horses on a 600 px screen, the
 		// content is 60 * 21 = 1260 px tall.
 		Rect viewRect = new Rect(0, 0, ((Screen.width/10)*8.5f), ((Screen.height/10)*(arCavalos.length*0.7f)));
-		// num is the largest scroll offset. When the content is shorter than the view, it is
+		// maxScroll is the largest scroll offset. When the content is shorter than the view, it is
 		// negative, and the clamp then pins the scroll position to that negative value.
-		float num = viewRect.height - position.height;
+		float maxScroll = viewRect.height - position.height;
 		scrollVec = GUI.BeginScrollView(position, scrollVec, viewRect);
 		HorseData cHorse = null;
-		int num2 = 0;
+		int linha = 0;
 		string text;
 		for (int i = arCavalos.length - 1; i >= 0; i--)
 		{
 			cHorse = (HorseData)arCavalos[i];
 			if (GameData.Instance.userData.playerData.IdIsHorsePlayer(cHorse.id))
 			{
-				GUI.contentColor = new Color(0f, 1f, 0f, 1f);
+				GUI.contentColor = Color.green;
 			}
 			else
 			{
-				GUI.contentColor = new Color(1f, 1f, 1f, 1f);
+				GUI.contentColor = Color.white;
 			}
-			text = (num2 + 1).ToString();
-			GUI.Label(new Rect(0, ((Screen.height/10)*(Convert.ToSingle(num2)*0.7f)), ((Screen.width/10)*4f), ((Screen.height/10)*0.7f)), text + " " + cHorse.nome);
-			GUI.Label(new Rect(((Screen.width/10)*4.2f), ((Screen.height/10)*(Convert.ToSingle(num2)*0.7f)), ((Screen.width/10)*2), (0.7f)*((Screen.height/10))), cHorse.pontos.ToString());
-			num2++;
+			text = (linha + 1).ToString();
+			GUI.Label(new Rect(0, ((Screen.height/10)*(linha*0.7f)), ((Screen.width/10)*4f), ((Screen.height/10)*0.7f)), text + " " + cHorse.nome);
+			GUI.Label(new Rect(((Screen.width/10)*4.2f), ((Screen.height/10)*(linha*0.7f)), ((Screen.width/10)*2), (0.7f)*((Screen.height/10))), cHorse.pontos.ToString());
+			linha++;
 		}
-		for (int j = 0; j < Input.touches.Length; j++)
+		foreach (Touch cptouch in Input.touches)
 		{
-			Touch cptouch = Input.touches[j];
 			if (cptouch.phase == TouchPhase.Moved)
 			{
 				// A touch drag scrolls the list directly. Touch y grows upward, so adding the drag
-				// makes the list follow the finger, and the offset is clamped to the range 0 to num.
+				// makes the list follow the finger, and the offset is clamped to the range 0 to maxScroll.
 				scrollVec.y = scrollVec.y + cptouch.deltaPosition.y;
 				if (scrollVec.y < 0)
 				{
 					scrollVec.y = 0;
 				}
-				if (scrollVec.y > num)
+				if (scrollVec.y > maxScroll)
 				{
-					scrollVec.y = num;
+					scrollVec.y = maxScroll;
 				}
 			}
 		}

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Race result screen. Lists finishers in arrival order with time, event points and prize, and
@@ -52,48 +51,47 @@ public class Scene_Results : MonoBehaviour
 				GUI.skin = customSkin;
 			}
 		}
-		if (!(textureBG == null))
+		if (textureBG != null)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, Convert.ToSingle(Screen.width), Convert.ToSingle(Screen.height)), textureBG);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), textureBG);
 		}
-		float num = (Screen.width/10*9.8f);
-		float num2 = (Screen.height/10)*8;
-		GUI.BeginGroup(new Rect((((Screen.width/10))*0.5f), (((Screen.height/10))*0.1f), num, num2));
+		float larguraGrupo = (Screen.width/10*9.8f);
+		float alturaGrupo = (Screen.height/10)*8;
+		GUI.BeginGroup(new Rect((((Screen.width/10))*0.5f), (((Screen.height/10))*0.1f), larguraGrupo, alturaGrupo));
 		GUI.contentColor = Color.yellow;
-		float num3 = 0.3f;
 		Color backgroundColor = GUI.backgroundColor;
-		backgroundColor.a = num3;
+		backgroundColor.a = 0.3f;
 		GUI.backgroundColor = backgroundColor;
-		GUI.Box(new Rect(0f, 0f, num, num2), string.Empty);
-		GUI.Label(new Rect((num/10)*2, (num2/10)*0.1f, (num/10)*6, (num2/10)*0.8f), GameData.Instance.eventoSel.nome + " Results");
+		GUI.Box(new Rect(0f, 0f, larguraGrupo, alturaGrupo), string.Empty);
+		GUI.Label(new Rect((larguraGrupo/10)*2, (alturaGrupo/10)*0.1f, (larguraGrupo/10)*6, (alturaGrupo/10)*0.8f), GameData.Instance.eventoSel.nome + " Results");
 		HorseData cHorse = null;
-		float num4 = 0.9f;
-		int num5;
-		GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), " Horse ");
-		GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Time ");
-		GUI.Label(new Rect((num/10)*5.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Score ");
-		GUI.Label(new Rect((num/10)*7.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), " Prize ");
+		float linhaY = 0.9f;
+		int colocacao;
+		GUI.Label(new Rect((larguraGrupo/10)*0, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*3f, (alturaGrupo/10)*0.8f), " Horse ");
+		GUI.Label(new Rect((larguraGrupo/10)*3, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), " Time ");
+		GUI.Label(new Rect((larguraGrupo/10)*5.5f, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), " Score ");
+		GUI.Label(new Rect((larguraGrupo/10)*7.5f, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), " Prize ");
 		for (int i = 0; i < GameData.Instance.eventoSel.ordemChegada.length; i++)
 		{
 			cHorse = (HorseData)(GameData.Instance.eventoSel.ordemChegada[i]);
 			if (cHorse.id == GameData.Instance.eventoSel.cavaloPlayer.id)
 			{
 				playerTime = cHorse.raceSeconds;
-				GUI.contentColor = new Color(0f, 1f, 0f, 1f);
+				GUI.contentColor = Color.green;
 			}
 			else
 			{
-				GUI.contentColor = new Color(1f, 1f, 1f, 1f);
+				GUI.contentColor = Color.white;
 			}
-			num5 = i + 1;
+			colocacao = i + 1;
 			// Rows begin at 2 tenths of the group height, below the title and column headers, and
 			// each row is 0.8 tenths apart.
-			num4 = Convert.ToSingle(i)*0.8f + 2;
-			GUI.Label(new Rect((num/10)*0, (num2/10)*num4, (num/10)*3f, (num2/10)*0.8f), string.Empty + num5 + ": " + cHorse.nome);
+			linhaY = i*0.8f + 2;
+			GUI.Label(new Rect((larguraGrupo/10)*0, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*3f, (alturaGrupo/10)*0.8f), string.Empty + colocacao + ": " + cHorse.nome);
 			// Every finisher gets a time label; one that arrived with no time shows "-".
-			GUI.Label(new Rect((num/10)*3, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), secondsToTime(cHorse.raceSeconds));
-			GUI.Label(new Rect((num/10)*5.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), "+ " + cHorse.pontosEvento);
-			GUI.Label(new Rect((num/10)*7.5f, (num2/10)*num4, (num/10)*2.4f, (num2/10)*0.8f), cHorse.premio.ToString("0.00"));
+			GUI.Label(new Rect((larguraGrupo/10)*3, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), secondsToTime(cHorse.raceSeconds));
+			GUI.Label(new Rect((larguraGrupo/10)*5.5f, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), "+ " + cHorse.pontosEvento);
+			GUI.Label(new Rect((larguraGrupo/10)*7.5f, (alturaGrupo/10)*linhaY, (larguraGrupo/10)*2.4f, (alturaGrupo/10)*0.8f), cHorse.premio.ToString("0.00"));
 		}
 		GUI.EndGroup();
 		if (GUI.Button(new Rect((Screen.width/10*4.5f), (Screen.height/10*8.5f), (Screen.width/10*1.5f), (Screen.height/10*1.5f)), "OK"))
@@ -116,11 +114,11 @@ public class Scene_Results : MonoBehaviour
 		}
 		else
 		{
-			int num = Convert.ToInt32(Mathf.Floor(t/60));
-			int num2 = Convert.ToInt32(Mathf.Floor(t - Convert.ToSingle(num)*60));
-			int num3 = (int)(t*1000);
-			num3 = num3%(1000);
-			result = num.ToString("00") + ":" + num2.ToString("00") + ":" + num3.ToString("000");
+			int minutes = (int)Mathf.Floor(t/60);
+			int seconds = (int)Mathf.Floor(t - minutes*60);
+			int millisecs = (int)(t*1000);
+			millisecs = millisecs%1000;
+			result = minutes.ToString("00") + ":" + seconds.ToString("00") + ":" + millisecs.ToString("000");
 		}
 		return result;
 	}
