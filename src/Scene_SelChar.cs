@@ -56,9 +56,9 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
         this.SetBtnShaderLabel();
         // The three rects are touch targets over the "Textures/GUI/Apps" background and are fixed
         // at Awake, so they do not follow a later change in screen size.
-        this.rectJump = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.1f), ((UnityEngine.Screen.height/10)*1.8f), ((float) ((UnityEngine.Screen.width/10)*5)), ((UnityEngine.Screen.height/10)*3.1f));
-        this.rectTiger = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.05f), ((UnityEngine.Screen.height/10)*5.1f), ((float) ((UnityEngine.Screen.width/10)*5)), ((UnityEngine.Screen.height/10)*3.1f));
-        this.rectHover = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.1f), ((UnityEngine.Screen.height/10)*5.1f), ((float) ((UnityEngine.Screen.width/10)*5)), ((UnityEngine.Screen.height/10)*3.1f));
+        this.rectJump = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.1f), ((UnityEngine.Screen.height/10)*1.8f), ((UnityEngine.Screen.width/10)*5), ((UnityEngine.Screen.height/10)*3.1f));
+        this.rectTiger = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.05f), ((UnityEngine.Screen.height/10)*5.1f), ((UnityEngine.Screen.width/10)*5), ((UnityEngine.Screen.height/10)*3.1f));
+        this.rectHover = new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.1f), ((UnityEngine.Screen.height/10)*5.1f), ((UnityEngine.Screen.width/10)*5), ((UnityEngine.Screen.height/10)*3.1f));
     }
 
     public virtual void OnGUI()
@@ -77,13 +77,13 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
             UnityEngine.GUI.skin = this.customSkin24;
         else
             UnityEngine.GUI.skin = this.customSkin;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, ((float) UnityEngine.Screen.width), ((float) UnityEngine.Screen.height)), this.someTexture);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.2f), ((UnityEngine.Screen.height/10)*1.5f), ((UnityEngine.Screen.width/10)*6.2f), ((float) ((UnityEngine.Screen.height/10)*8))), string.Empty);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.4f), ((UnityEngine.Screen.height/10)*1.5f), ((UnityEngine.Screen.width/10)*3.4f), ((float) ((UnityEngine.Screen.height/10)*7))), string.Empty);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((float) ((UnityEngine.Screen.height/10)*2)), ((float) ((UnityEngine.Screen.width/10)*3)), ((float) ((UnityEngine.Screen.height/10)*4))), this.uniform);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.someTexture);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.2f), ((UnityEngine.Screen.height/10)*1.5f), ((UnityEngine.Screen.width/10)*6.2f), ((UnityEngine.Screen.height/10)*8)), string.Empty);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.4f), ((UnityEngine.Screen.height/10)*1.5f), ((UnityEngine.Screen.width/10)*3.4f), ((UnityEngine.Screen.height/10)*7)), string.Empty);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((UnityEngine.Screen.height/10)*2), ((UnityEngine.Screen.width/10)*3), ((UnityEngine.Screen.height/10)*4)), this.uniform);
         // Used only as a title; the click result is ignored.
-        UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((float) ((UnityEngine.Screen.height/10)*2)), ((float) ((UnityEngine.Screen.width/10)*4)), ((UnityEngine.Screen.height/10)*1.2f)), ("Player Profile"));
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((UnityEngine.Screen.height/10)*8.5f), ((float) ((UnityEngine.Screen.width/10)*3)), ((UnityEngine.Screen.height/10)*1.2f)), ("ok")))
+        UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((UnityEngine.Screen.height/10)*2), ((UnityEngine.Screen.width/10)*4), ((UnityEngine.Screen.height/10)*1.2f)), ("Player Profile"));
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((UnityEngine.Screen.height/10)*8.5f), ((UnityEngine.Screen.width/10)*3), ((UnityEngine.Screen.height/10)*1.2f)), ("ok")))
         {
             // Saving is skipped when neither uniform nor control mode changed, so pressing ok
             // without edits writes nothing.
@@ -99,7 +99,7 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
             this.GetComponent<UnityEngine.AudioSource>().Play();
             UnityEngine.Application.LoadLevel("Scene_Menu");
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((float) ((UnityEngine.Screen.height/10)*6)), ((float) ((UnityEngine.Screen.width/10)*3)), ((UnityEngine.Screen.height/10)*1.2f)), this.btnsetaR))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*6.6f), ((UnityEngine.Screen.height/10)*6), ((UnityEngine.Screen.width/10)*3), ((UnityEngine.Screen.height/10)*1.2f)), this.btnsetaR))
         {
             this.GetComponent<UnityEngine.AudioSource>().Play();
             // Uniforms cycle through 1 to 8 and wrap from 8 back to 1, matching textures "Jky_S1"
@@ -110,13 +110,13 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
             this.SetTexture();
         }
         // Boxes inside the group use coordinates relative to the group origin.
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((UnityEngine.Screen.height/10)*3.2f), ((UnityEngine.Screen.width/10)*4.8f), ((float) ((UnityEngine.Screen.height/10)*6))));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*0)), ((UnityEngine.Screen.width/10)*4.8f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Money: $" + this.money));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*1)), ((UnityEngine.Screen.width/10)*4.8f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Horses: " + this.numCavalos));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*2)), ((UnityEngine.Screen.width/10)*4.8f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Races Held: " + this.corridas));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*3)), ((UnityEngine.Screen.width/10)*4.8f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Races won: " + this.vitorias));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*4)), ((UnityEngine.Screen.width/10)*2f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Control: "));
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*2f), ((float) ((UnityEngine.Screen.height/10)*4)), ((UnityEngine.Screen.width/10)*2.8f), ((float) ((UnityEngine.Screen.height/10)*1))), this.btnControlLabel))
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((UnityEngine.Screen.height/10)*3.2f), ((UnityEngine.Screen.width/10)*4.8f), ((UnityEngine.Screen.height/10)*6)));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*0), ((UnityEngine.Screen.width/10)*4.8f), ((UnityEngine.Screen.height/10)*1)), ("Money: $" + this.money));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*1), ((UnityEngine.Screen.width/10)*4.8f), ((UnityEngine.Screen.height/10)*1)), ("Horses: " + this.numCavalos));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*2), ((UnityEngine.Screen.width/10)*4.8f), ((UnityEngine.Screen.height/10)*1)), ("Races Held: " + this.corridas));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*3), ((UnityEngine.Screen.width/10)*4.8f), ((UnityEngine.Screen.height/10)*1)), ("Races won: " + this.vitorias));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*4), ((UnityEngine.Screen.width/10)*2f), ((UnityEngine.Screen.height/10)*1)), ("Control: "));
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*2f), ((UnityEngine.Screen.height/10)*4), ((UnityEngine.Screen.width/10)*2.8f), ((UnityEngine.Screen.height/10)*1)), this.btnControlLabel))
         {
             // usaAcc is kept as 0 for buttons and 1 for tilt.
             if (this.usaAcc == 0)
@@ -125,8 +125,8 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
                 this.usaAcc = 0;
             this.SetBtnControlLabel();
         }
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((UnityEngine.Screen.width/10)*0)), ((float) ((UnityEngine.Screen.height/10)*5)), ((UnityEngine.Screen.width/10)*2f), ((float) ((UnityEngine.Screen.height/10)*1))), ("Shader: "));
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*2f), ((float) ((UnityEngine.Screen.height/10)*5)), ((UnityEngine.Screen.width/10)*2.8f), ((float) ((UnityEngine.Screen.height/10)*1))), this.btnShaderlLabel))
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0), ((UnityEngine.Screen.height/10)*5), ((UnityEngine.Screen.width/10)*2f), ((UnityEngine.Screen.height/10)*1)), ("Shader: "));
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*2f), ((UnityEngine.Screen.height/10)*5), ((UnityEngine.Screen.width/10)*2.8f), ((UnityEngine.Screen.height/10)*1)), this.btnShaderlLabel))
         {
             if (this.usaShader == 0)
                 this.usaShader = 1;
@@ -135,7 +135,7 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
             this.SetBtnShaderLabel();
         }
         UnityEngine.GUI.EndGroup();
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((UnityEngine.Screen.height/10)*0.3f), ((float) ((UnityEngine.Screen.width/10)*4)), ((UnityEngine.Screen.height/10)*1)), ("More Apps")))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*1.3f), ((UnityEngine.Screen.height/10)*0.3f), ((UnityEngine.Screen.width/10)*4), ((UnityEngine.Screen.height/10)*1)), ("More Apps")))
         {
             this.otherApps = true;
         }
@@ -151,20 +151,18 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
         }
         if (this.textureOtherBg == null)
             return;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, ((float) UnityEngine.Screen.width), ((float) UnityEngine.Screen.height)), this.textureOtherBg);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.textureOtherBg);
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*3.6f), ((UnityEngine.Screen.height/10)*8.5f), ((UnityEngine.Screen.width/10)*2.8f), ((UnityEngine.Screen.height/10)*1)), ("Ok"), this.guibtn))
             this.otherApps = false;
         // Touch links are only checked when multitouch is disabled.
         if (UnityEngine.Input.multiTouchEnabled == false)
         {
             UnityEngine.Vector2 touchPos;
-            UnityEngine.Touch[] touches = UnityEngine.Input.touches;
-            for (int i = 0; i < touches.Length; i++)
+            foreach (UnityEngine.Touch touch in UnityEngine.Input.touches)
             {
-                UnityEngine.Touch icontmp = touches[i];
                 // Touch positions start at the bottom left, while GUI rects start at the top left,
                 // so y is flipped before the hit test.
-                touchPos = new UnityEngine.Vector2(icontmp.position.x, ((float) UnityEngine.Screen.height) - icontmp.position.y);
+                touchPos = new UnityEngine.Vector2(touch.position.x, UnityEngine.Screen.height - touch.position.y);
                 if (this.rectJump.Contains(touchPos))
                 {
                     UnityEngine.Application.OpenURL(("http://itunes.apple.com/app/Jumping-Horses-Champions/id551407760" + "&mt8"));
@@ -189,8 +187,7 @@ public class Scene_SelChar : UnityEngine.MonoBehaviour
     {
         string fillname = "Jky_S" + this.uniforme;
         // Leaves uniform as null when no texture exists for the current index.
-        UnityEngine.Texture2D tmp = ((UnityEngine.Texture2D) UnityEngine.Resources.Load(("Textures/GUI/" + fillname), typeof(UnityEngine.Texture2D)));
-        this.uniform = tmp;
+        this.uniform = ((UnityEngine.Texture2D) UnityEngine.Resources.Load(("Textures/GUI/" + fillname), typeof(UnityEngine.Texture2D)));
     }
 
     public virtual void SetBtnControlLabel()

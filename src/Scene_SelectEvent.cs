@@ -61,22 +61,22 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
         float bgWidth = 0.0f;
         float bgHeight = 0.0f;
         if (this.textureBG != null)
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, ((float) UnityEngine.Screen.width), ((float) UnityEngine.Screen.height)), this.textureBG);
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*0.5f), ((float) ((UnityEngine.Screen.width/10)*3)), ((float) ((UnityEngine.Screen.height/10)*1))), ("Money: $" + GameData.Instance.userData.playerData.cash));
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.textureBG);
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*0.5f), ((UnityEngine.Screen.width/10)*3), ((UnityEngine.Screen.height/10)*1)), ("Money: $" + GameData.Instance.userData.playerData.cash));
         // SetEventData clears nomeMelhorTempo before LoadEvent, so this panel shows only when
         // loading sets a record holder name.
         if (this.eventoCorrent.nomeMelhorTempo != string.Empty)
         {
             bgWidth = ((UnityEngine.Screen.width/10)*3f);
             bgHeight = ((UnityEngine.Screen.height/10)*3f);
-            UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*2f), ((float) bgWidth), ((float) bgHeight)));
-            UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((bgWidth*0))), ((float) ((bgHeight*0))), ((float) ((bgWidth/10)*10)), ((float) ((bgHeight/10)*10))), string.Empty);
-            UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*3f)), ((float) ((bgWidth/10)*9.9f)), ((float) ((bgHeight/10)*3f))), this.eventoCorrent.nomeMelhorTempo);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*6f)), ((float) ((bgWidth/10)*9.9f)), ((float) ((bgHeight/10)*3f))), GameUtil.secondsToTime(this.eventoCorrent.melhorTempo));
+            UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*2f), bgWidth, bgHeight));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(((bgWidth*0)), ((bgHeight*0)), ((bgWidth/10)*10), ((bgHeight/10)*10)), string.Empty);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*3f), ((bgWidth/10)*9.9f), ((bgHeight/10)*3f)), this.eventoCorrent.nomeMelhorTempo);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*6f), ((bgWidth/10)*9.9f), ((bgHeight/10)*3f)), GameUtil.secondsToTime(this.eventoCorrent.melhorTempo));
             UnityEngine.GUI.EndGroup();
-            UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*2f), ((float) ((UnityEngine.Screen.width/10)*3)), ((float) ((UnityEngine.Screen.height/10)*1))), ("Record"));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*7f), ((UnityEngine.Screen.height/10)*2f), ((UnityEngine.Screen.width/10)*3), ((UnityEngine.Screen.height/10)*1)), ("Record"));
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*4.6f), ((UnityEngine.Screen.height/10)*0.5f), ((float) ((UnityEngine.Screen.width/10)*1)), ((float) ((UnityEngine.Screen.height/10)*1))), this.btnsetaL))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*4.6f), ((UnityEngine.Screen.height/10)*0.5f), ((UnityEngine.Screen.width/10)*1), ((UnityEngine.Screen.height/10)*1)), this.btnsetaL))
         {
             //-----seta esquerda
             this.GetComponent<UnityEngine.AudioSource>().Play();
@@ -85,7 +85,7 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
             this.idxCorrent--;
             this.SetEventData();
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.8f), ((UnityEngine.Screen.height/10)*0.5f), ((float) ((UnityEngine.Screen.width/10)*1)), ((float) ((UnityEngine.Screen.height/10)*1))), this.btnsetaR))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*5.8f), ((UnityEngine.Screen.height/10)*0.5f), ((UnityEngine.Screen.width/10)*1), ((UnityEngine.Screen.height/10)*1)), this.btnsetaR))
         {
             //-----seta direita
             this.GetComponent<UnityEngine.AudioSource>().Play();
@@ -94,16 +94,16 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
         }
         bgWidth = ((UnityEngine.Screen.width/10)*4.5f);
         bgHeight = ((UnityEngine.Screen.height/10)*8.5f);
-        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.1f), ((UnityEngine.Screen.height/10)*0.1f), ((float) bgWidth), ((float) bgHeight)));
-        UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((bgWidth*0))), ((float) ((bgHeight*0))), ((float) ((bgWidth/10)*10)), ((float) ((bgHeight/10)*10))), string.Empty);
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.eventoCorrent, null))
+        UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.1f), ((UnityEngine.Screen.height/10)*0.1f), bgWidth, bgHeight));
+        UnityEngine.GUI.Box(new UnityEngine.Rect(((bgWidth*0)), ((bgHeight*0)), ((bgWidth/10)*10), ((bgHeight/10)*10)), string.Empty);
+        if (this.eventoCorrent != null)
         {
-            UnityEngine.GUI.Box(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*0.1f)), ((float) ((bgWidth/10)*9.9f)), ((float) ((bgHeight/10)*1.1f))), this.eventoCorrent.nome);
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*1.4f)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.7f))), ("Prize: $" + this.eventoCorrent.premio));
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*2.1f)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.7f))), ("Register: $" + this.eventoCorrent.custo));
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*2.8f)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.7f))), ("Laps: " + this.eventoCorrent.voltas));
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*3.5f)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.7f))), ("Average Score: " + this.eventoCorrent.pontuacaoMedia));
-            UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*4.2f)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.7f))), ("registered horses: "));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*0.1f), ((bgWidth/10)*9.9f), ((bgHeight/10)*1.1f)), this.eventoCorrent.nome);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*1.4f), ((bgWidth/10)*9), ((bgHeight/10)*0.7f)), ("Prize: $" + this.eventoCorrent.premio));
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*2.1f), ((bgWidth/10)*9), ((bgHeight/10)*0.7f)), ("Register: $" + this.eventoCorrent.custo));
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*2.8f), ((bgWidth/10)*9), ((bgHeight/10)*0.7f)), ("Laps: " + this.eventoCorrent.voltas));
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*3.5f), ((bgWidth/10)*9), ((bgHeight/10)*0.7f)), ("Average Score: " + this.eventoCorrent.pontuacaoMedia));
+            UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*4.2f), ((bgWidth/10)*9), ((bgHeight/10)*0.7f)), ("registered horses: "));
             // Horse rows start at 4.9 tenths of the panel and move down 0.6 each; with many horses
             // they run past the 8.5 panel height and get clipped by the group.
             float yBox = 4.9f;
@@ -113,12 +113,12 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
             {
                 cav = eventoCorrent.cavalos[idx] as HorseData;
                 i = idx + 1;
-                UnityEngine.GUI.Label(new UnityEngine.Rect(((float) ((bgWidth/10)*0.1f)), ((float) ((bgHeight/10)*yBox)), ((float) ((bgWidth/10)*9)), ((float) ((bgHeight/10)*0.6f))), (i + " " + cav.nome));
+                UnityEngine.GUI.Label(new UnityEngine.Rect(((bgWidth/10)*0.1f), ((bgHeight/10)*yBox), ((bgWidth/10)*9), ((bgHeight/10)*0.6f)), (i + " " + cav.nome));
                 yBox += 0.6f;
             }
         }
         UnityEngine.GUI.EndGroup();
-        UnityEngine.GUI.Label(new UnityEngine.Rect(((float) (UnityEngine.Screen.width/10)), ((UnityEngine.Screen.height/10)*7.9f), ((float) ((UnityEngine.Screen.width/10)*5)), ((UnityEngine.Screen.height/10)*1.2f)), this.msg);
+        UnityEngine.GUI.Label(new UnityEngine.Rect((UnityEngine.Screen.width/10), ((UnityEngine.Screen.height/10)*7.9f), ((UnityEngine.Screen.width/10)*5), ((UnityEngine.Screen.height/10)*1.2f)), this.msg);
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width/10)*0.5f), ((UnityEngine.Screen.height/10)*8.8f), ((UnityEngine.Screen.width/10)*1.5f), ((UnityEngine.Screen.height/10)*1.2f)), ("Cancel")))
         {
             this.GetComponent<UnityEngine.AudioSource>().Play();
@@ -129,7 +129,7 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
             // A negative balance is reset to 0 before the cost check.
             if (!(GameData.Instance.userData.playerData.cash >= 0))
                 GameData.Instance.userData.playerData.cash = 0;
-            if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.eventoCorrent, null))
+            if (this.eventoCorrent != null)
             {
                 if (!GameData.Instance.isFull)
                 {
@@ -172,7 +172,7 @@ public class Scene_SelectEvent : UnityEngine.MonoBehaviour
     {
         EventoData novoEv = null;
         // Clears the shared list first so it is not filled twice when the scene is loaded again.
-        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(GameData.Instance.eventos, null))
+        if (GameData.Instance.eventos != null)
             GameData.Instance.eventos.clear();
         novoEv = new EventoData();
         // The values 0 and 60 line up with the shown cost and prize: the first event is free and

@@ -1,5 +1,5 @@
-// Stand-in for the UnityScript and Boo runtime libraries that ship with the engine: the dynamic
-// Array and Boo's equality helper, only the members the game's scripts call. See README.
+// Stand-in for the UnityScript runtime library that ships with the engine: the dynamic Array, only
+// the members the game's scripts call. See README.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -21,17 +21,6 @@ namespace UnityScript.Lang
 		public void clear()
 		{
 			Clear();
-		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			return Equals(lhs, rhs);
 		}
 	}
 }
