@@ -270,7 +270,7 @@ public class Scene_Breed : MonoBehaviour
 			
 			// Market groups hide horses the player already owns; group 4 keeps them since it is
 			// the player's stable.
-			if(groupSel != 4 && GameData.Instance.userData.playerData.IdIsHorsePlayer((int)cavalo.id))
+			if(groupSel != 4 && GameData.Instance.userData.playerData.IdIsHorsePlayer(cavalo.id))
 			{
 				continue;
 			}
@@ -307,7 +307,7 @@ public class Scene_Breed : MonoBehaviour
 		if(estado == 2)
 			cavalo = breedHorse;
 
-		idHorse = (int) cavalo.id;
+		idHorse = cavalo.id;
 		
 		nome 	= cavalo.nome;
 		raca 	= cavalo.raca;
@@ -614,7 +614,7 @@ public class Scene_Breed : MonoBehaviour
 		int v = 0;
 		
 		// New ids continue from the highest one used; maxId is advanced after the purchase.
-		int id = (int)(GameData.Instance.maxId+1);
+		int id = GameData.Instance.maxId+1;
 		breedHorse.id = id;
 		
 		// Foal value is 300 plus 20..69% of each parent's value, e.g. parents 1000 and 2000 at 50%
@@ -625,7 +625,7 @@ public class Scene_Breed : MonoBehaviour
 		v = UnityEngine.Random.Range(20,70);
 		x = (int)(x +GameUtil.GetValorFromPercent(stallion.valor,v));
 		
-		breedHorse.valor = (int)x;
+		breedHorse.valor = x;
 		
 		
 		// Push drops by 1..8 from one parent picked at random, so a foal never beats that parent.
@@ -678,9 +678,9 @@ public class Scene_Breed : MonoBehaviour
 		}
 		// Charges the full total of breed price and both rents and adds the foal to the player's
 		// stable.
-		GameData.Instance.userData.playerData.ByHorse((int)breedHorse.id, (float)this.valorTotal);
+		GameData.Instance.userData.playerData.ByHorse(breedHorse.id, this.valorTotal);
 	
-		GameData.Instance.maxId = (int)breedHorse.id;
+		GameData.Instance.maxId = breedHorse.id;
 		GameData.Instance.numBreeds++;
 		
 		// Save comes last so the stored id, breed count and group lists match.

@@ -68,9 +68,9 @@ public class Scene_Purchase : MonoBehaviour
 		// Loading the first horse before animating the model ensures its textures are applied when
 		// the walk animation begins.
 		GetDataFromHorse(1);
-		foreach (AnimationState a2 in modelo.animation)
+		foreach (AnimationState state in modelo.animation)
 		{
-			a2.speed = 1f;
+			state.speed = 1f;
 		}
 		modelo.animation.Play("walk");
 		SetShader();
@@ -282,7 +282,7 @@ public class Scene_Purchase : MonoBehaviour
 			idxCorrent++;
 			GetDataFromHorse(1);
 		}
-		GUI.BeginGroup(new Rect((Screen.width/10*00.5f), (Screen.height/10*2.5f), (Screen.width/10*4), (Screen.height/10*7)));
+		GUI.BeginGroup(new Rect((Screen.width/10*0.5f), (Screen.height/10*2.5f), (Screen.width/10*4), (Screen.height/10*7)));
 		GUI.Box(new Rect((Screen.width/10*0), (Screen.height/10*0), (Screen.width/10*3), (Screen.height/10*1)), string.Empty + raca);
 		GUI.Box(new Rect((Screen.width/10*0), (Screen.height/10*1), (Screen.width/10*3), (Screen.height/10*1)), "Push:  " + push);
 		GUI.Box(new Rect((Screen.width/10*0), (Screen.height/10*2), (Screen.width/10*3), (Screen.height/10*1)), "Vital.:  " + vita);

@@ -112,13 +112,13 @@ public class Scene_SelectHorse : MonoBehaviour {
 			hd = playerHorses [idxCorrent] as HorseData;
 			nome = hd.nome;
 
-			Texture2D xtura = (Texture2D)Resources.Load("Textures/Cavalos/" + hd.textura, typeof(Texture2D));
+			Texture2D textura = (Texture2D)Resources.Load("Textures/Cavalos/" + hd.textura, typeof(Texture2D));
 			
 			// A paiId of 0 takes the single-texture path; any other value goes through
 			// GameUtil.SetTextureToHorse2.
 			if (hd.paiId == 0)
 			{
-				horse1.FindChild("Cylinder_001").renderer.material.mainTexture = xtura;
+				horse1.FindChild("Cylinder_001").renderer.material.mainTexture = textura;
 				
 			}
 			else
@@ -128,8 +128,8 @@ public class Scene_SelectHorse : MonoBehaviour {
 			//aumento de uniforme
 			if(horse1.FindChild("Cylinder_001").renderer.materials.Length > 1)
 			{
-				xtura =  (Texture2D)Resources.Load("Textures/Jokeys/jk0" + GameData.Instance.userData.playerData.uniforme, typeof(Texture2D));
-				horse1.FindChild("Cylinder_001").renderer.materials[1].mainTexture = xtura;
+				textura =  (Texture2D)Resources.Load("Textures/Jokeys/jk0" + GameData.Instance.userData.playerData.uniforme, typeof(Texture2D));
+				horse1.FindChild("Cylinder_001").renderer.materials[1].mainTexture = textura;
 			}
 			//fim aumento de uniforme
 			
@@ -137,10 +137,10 @@ public class Scene_SelectHorse : MonoBehaviour {
 			
 			if (GameData.Instance.fluxoEstado == 0)
 			{
-				int min = GameUtil.GetMaxAtt(hd);
-				int at = GameUtil.GetAttTotal(hd);
+				int maxAtt = GameUtil.GetMaxAtt(hd);
+				int attTotal = GameUtil.GetAttTotal(hd);
 				
-				if (at < min)
+				if (attTotal < maxAtt)
 					msg = "This horse can get attribute pts. in training";
 				else
 					msg = string.Empty;

@@ -424,10 +424,10 @@ public class Scene_Stable : MonoBehaviour {
 		resit = GameUtil.GetValorFromPercent(GameData.Instance.resistenciaBase , (100 + resit) );
 		push =	GameUtil.GetValorFromPercent(GameData.Instance.pushMaxBase , (100 + push) );
 
-		int min = GameUtil.GetMaxAtt(cavaloCorrent);
-		int at = GameUtil.GetAttTotal(cavaloCorrent);
+		int maxAtt = GameUtil.GetMaxAtt(cavaloCorrent);
+		int attTotal = GameUtil.GetAttTotal(cavaloCorrent);
 		
-		if (at < min)
+		if (attTotal < maxAtt)
 			msg = "This horse can get attribute pts. in training";
 		else
 			msg = string.Empty;
