@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, played from the job's own start as a user plays it.</summary>
-public class JobTests
+/// <summary>Each screen of the game, played from its own start as a user plays it.</summary>
+public class ScreenTests
 {
 	[Fact]
 	public void Title_StartMakesOrLoadsTheGameAndOpensTheProfile()
