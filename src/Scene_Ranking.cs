@@ -109,7 +109,7 @@ public class Scene_Ranking : MonoBehaviour
 			if (cptouch.phase == TouchPhase.Moved)
 			{
 				// A touch drag scrolls the list directly. Touch y grows upward, so adding the drag
-				// makes the list follow the finger, and the offset is clamped to the range 0 to maxScroll.
+				// makes the list follow the finger, and the offset is clamped to 0..maxScroll.
 				scrollVec.y = scrollVec.y + cptouch.deltaPosition.y;
 				if (scrollVec.y < 0)
 				{
